@@ -35,25 +35,21 @@ namespace Mrx.Plugin
 
     public static class CCreateObject
     {
-        public static unsafe ulong CreatePline(ref Point first, int count, bool Closed)
+        // Reads count items from the contiguous array whose first element is passed by ref.
+        static unsafe T[] Read<T>(ref T first, int count) where T : unmanaged
         {
-            fixed (Point* p = &first)
+            fixed (T* p = &first)
             {
-                var points = new Point[count];
-                for (int i = 0; i < count; i++) points[i] = p[i];
-                return Drawing.Add(points);
+                var items = new T[count];
+                for (int i = 0; i < count; i++) items[i] = p[i];
+                return items;
             }
         }
 
-        public static unsafe ulong LoftSolid(ref ulong first, int count)
-        {
-            fixed (ulong* ids = &first)
-            {
-                var vertices = new List<Point>();
-                for (int i = 0; i < count; i++) vertices.AddRange(Drawing.Objects[ids[i]].Vertices);
-                return Drawing.Add(vertices);
-            }
-        }
+        public static ulong CreatePline(ref Point first, int count, bool Closed) => Drawing.Add(Read(ref first, count));
+
+        public static ulong LoftSolid(ref ulong first, int count) =>
+            Drawing.Add(Read(ref first, count).SelectMany(id => Drawing.Objects[id].Vertices));
 
         public static void ObjectDelete(ulong id) => Drawing.Objects.Remove(id);
 

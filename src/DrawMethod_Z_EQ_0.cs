@@ -53,7 +53,7 @@ namespace DrawMethod_Z_EQ_0
                 // 最上面圆略微考虑搭接
                 double z = k + BQL * Math.Tan(Math.PI / 2 - a) + DJ;
                 // 最下面圆考虑搭接
-                double j = k + EQL * Math.Tan(Math.PI / 2 - a) + DJ;
+                double j = k + _EqL * Math.Tan(Math.PI / 2 - a) + DJ;
                 // 上面两点的角度
                 double phi1_1 = phi1;
                 // 下面两点的角度

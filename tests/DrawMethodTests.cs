@@ -51,6 +51,16 @@ public class DrawMethodTests
     }
 
     [Fact]
+    public void PlacesTheLowerOutlineByTheProjectedLengthAtASlant()
+    {
+        var d = Part(0, 0, 0);
+        d["a"] = 30;
+        d["P"] = 45;
+        DrawingObject solid = Draw(d);
+        Assert.Equal(solid.Vertices[0].Z, solid.Vertices[4].Z, 9);
+    }
+
+    [Fact]
     public void ThrowsWithoutColor()
     {
         var (_, draw) = new DrawMethod_Z_EQ_0.DrawMethod_Z_EQ_0().DrawMethod();
